@@ -182,6 +182,7 @@ namespace Pressure_Monitor
             Show_Development_Tools_Button.Name = "Show_Development_Tools_Button";
             Show_Development_Tools_Button.Size = new System.Drawing.Size(207, 22);
             Show_Development_Tools_Button.Text = "Show Development Tools";
+            Show_Development_Tools_Button.CheckedChanged += (sender, e) => Star_Link_Type_Combo.Visible = Show_Development_Tools_Button.Checked;
 
             Open_File_Dlg.FileName = "openFileDialog1";
 
@@ -921,6 +922,7 @@ namespace Pressure_Monitor
             Do_Reset_Button.Enabled = false;
 
             ENET3 = new Enet3_Manager();
+            Message_Builder = new Message_Builder_Class();
 
             Star_Link_Type_Combo.SelectedIndex = 1;
 

@@ -63,7 +63,7 @@ namespace Pressure_Monitor{
 	                            switch (Process_Recieved_Byte(RcvdByte)) {
 	                                case 2:
 	                                    //message received
-	                                    Module1.Comm_Rx_Indicator = 5;
+	                                    Globals.Led_Rx_Cnt = 5;
 	                                    return true;
 	                                case 3:
 	                                    //start over
@@ -185,7 +185,7 @@ namespace Pressure_Monitor{
 				byte[] Buff = Message.ToArray();
 				
                 Port_Connection.Write(Buff, 0, Buff.Length);
-                Module1.Comm_Tx_Indicator = 5;
+                Globals.Led_Tx_Cnt = 5;
                 Total_Bytes_Send_Cnt = Buff.Length; //waiting to get back the echo
                 Max_Time_To_Wait_For_Echoo_Timeout_Timer = 1000; //' wait max 1 sec 
 
@@ -258,7 +258,7 @@ namespace Pressure_Monitor{
 			try {
 				byte[] Buff = Message.ToArray();
                 Port_Connection.Write(Buff, 0, Buff.Length);
-                Module1.Comm_Tx_Indicator = 5;
+                Globals.Led_Tx_Cnt = 5;
                 Total_Bytes_Send_Cnt = Buff.Length; //waiting to get back the echo
                 Max_Time_To_Wait_For_Echoo_Timeout_Timer = 1000; //' wait max 1 sec 
                 return true;
