@@ -70,6 +70,23 @@ namespace Pressure_Monitor.Tests
         }
 
         [Fact]
+        public void Open_Log_File_That_Is_Locked_Shows_The_Error_And_The_Program_Goes_On()
+        {
+            using (Running_Program Program = new Running_Program())
+            {
+                using (new FileStream(Log_File, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                {
+                    Program.Click("MnuItemOpen");
+                    Program.Answer_File_Dialog(Log_File);
+
+                    Assert.Contains(Log_File, Program.Answer_Message_Box());
+                }
+
+                Open_Log_File(Program);
+            }
+        }
+
+        [Fact]
         public void Save_Log_File_Writes_The_Header_And_The_Rows()
         {
             string Saved_File = Path.Combine(Folder, "saved.CSV");

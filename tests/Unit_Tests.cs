@@ -19,7 +19,7 @@ namespace Pressure_Monitor.Tests
 
         public Unit_Tests()
         {
-            File.WriteAllLines(Samples_File, new string[] { "15.20 8.10 25.50 27.00", "16.40 8.95 25.80 27.10" });
+            File.WriteAllLines(Samples_File, new string[] { "15.20 8.10 25.50 27.00", "16.40 8.95 -2.50 27.10" });
         }
 
         public void Dispose()
@@ -102,7 +102,7 @@ namespace Pressure_Monitor.Tests
                 DataGridView Grid = Program.Find<DataGridView>("Events_Grid");
                 Program.Wait_Until(() => Grid.RowCount >= 2);
                 Assert.Equal(new[] { "15.20", "8.10", "25.50", "27.00" }, Program.Get(() => Enumerable.Range(1, 4).Select(Column => (string)Grid.Rows[0].Cells[Column].Value).ToArray()));
-                Assert.Equal(new[] { "16.40", "8.95", "25.80", "27.10" }, Program.Get(() => Enumerable.Range(1, 4).Select(Column => (string)Grid.Rows[1].Cells[Column].Value).ToArray()));
+                Assert.Equal(new[] { "16.40", "8.95", "-2.50", "27.10" }, Program.Get(() => Enumerable.Range(1, 4).Select(Column => (string)Grid.Rows[1].Cells[Column].Value).ToArray()));
                 Assert.NotEmpty(Program.Get(() => (string)Grid.Rows[0].Cells[0].Value));
                 Program.Wait_Until(() => Get_Unit_Log().Split('\n').Count(Line => Line.Trim() == "received ACK") >= 3);
                 Assert.Contains(System.Drawing.Color.Red.ToArgb(), Program.Get_Chart_Colours());

@@ -695,46 +695,60 @@ namespace Pressure_Monitor
             {
                 this.Reset_Debug_Data_Button_Click(null, null);
 
-                StreamReader objReader = new StreamReader(Open_File_Dlg.FileName);
+                StreamReader objReader = null;
 
-                objReader.BaseStream.Position = 0;
-                while (objReader.EndOfStream == false)
+                try
                 {
-                    String[] Data_Arr = objReader.ReadLine().Trim().Split(new char[] { '#' });
+                    objReader = new StreamReader(Open_File_Dlg.FileName);
 
-                    Debug_Message_Object Data_Object = new Debug_Message_Object();
-
-                    if (Data_Arr.Length >= 5)
+                    objReader.BaseStream.Position = 0;
+                    while (objReader.EndOfStream == false)
                     {
-                        try
+                        String[] Data_Arr = objReader.ReadLine().Trim().Split(new char[] { '#' });
+
+                        Debug_Message_Object Data_Object = new Debug_Message_Object();
+
+                        if (Data_Arr.Length >= 5)
                         {
-                            DateTime Time_Stamp = Convert.ToDateTime(DateTime.Parse(Data_Arr[0]));
+                            try
+                            {
+                                DateTime Time_Stamp = Convert.ToDateTime(DateTime.Parse(Data_Arr[0]));
 
-                            Data_Object.Event_Time_Stamp = Time_Stamp;
+                                Data_Object.Event_Time_Stamp = Time_Stamp;
 
-                            decimal Air_Temp = Convert.ToDecimal(Data_Arr[4]);
-                            Data_Object.Air_Temp = (float)Air_Temp;
+                                decimal Air_Temp = Convert.ToDecimal(Data_Arr[4]);
+                                Data_Object.Air_Temp = (float)Air_Temp;
 
-                            decimal Fuel_Temp = Convert.ToDecimal(Data_Arr[3]);
-                            Data_Object.Fuel_Temp = (float)Fuel_Temp;
+                                decimal Fuel_Temp = Convert.ToDecimal(Data_Arr[3]);
+                                Data_Object.Fuel_Temp = (float)Fuel_Temp;
 
-                            decimal Air_Pressure = Convert.ToDecimal(Data_Arr[2]);
-                            Data_Object.Air_Pressure = (float)Air_Pressure;
+                                decimal Air_Pressure = Convert.ToDecimal(Data_Arr[2]);
+                                Data_Object.Air_Pressure = (float)Air_Pressure;
 
-                            decimal Fuel_Pressure = Convert.ToDecimal(Data_Arr[1]);
-                            Data_Object.Fuel_Pressure = (float)Fuel_Pressure;
+                                decimal Fuel_Pressure = Convert.ToDecimal(Data_Arr[1]);
+                                Data_Object.Fuel_Pressure = (float)Fuel_Pressure;
 
-                            this.Add_New_Data_To_GUI(Data_Object, false);
+                                this.Add_New_Data_To_GUI(Data_Object, false);
 
-                        }
+                            }
 
-                        catch (Exception)
-                        {
+                            catch (Exception)
+                            {
+                            }
                         }
                     }
                 }
 
-                objReader.Close();
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, "Pressure Sensor Monitor Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+
+                finally
+                {
+                    if (objReader != null)
+                        objReader.Close();
+                }
 
 
                 this.Fuel_Viewer.Add_Value_From_File_Open(0, 0, true);
@@ -1358,7 +1372,7 @@ namespace Pressure_Monitor
             {
                 try
                 {
-                    float Fix_Value = (float)((float)Convert.ToUInt32(Original_Value) / 100.0);
+                    float Fix_Value = (float)((float)Convert.ToInt32(Original_Value) / 100.0);
 
                     return Fix_Value;
                 }

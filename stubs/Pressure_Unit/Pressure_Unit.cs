@@ -162,7 +162,7 @@ namespace Pressure_Unit
                     Waiting_For_Ack = true;
                     float[] Sample = Samples[Next_Sample];
                     Next_Sample = (Next_Sample + 1) % Samples.Count;
-                    Send_Reply("3," + string.Join(",", Sample.Select(Value => ((uint)Math.Round(Value * 100)).ToString())));
+                    Send_Reply("3," + string.Join(",", Sample.Select(Value => ((int)Math.Round(Value * 100)).ToString())));
                 }
             }
         }
