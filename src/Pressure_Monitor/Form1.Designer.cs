@@ -15,12 +15,12 @@ namespace Pressure_Monitor
         private Timer Communication_Timer;
 	    private TabControl tabControl1;
 
-        private DataGridViewTextBoxColumn Col9;
-        private DataGridViewTextBoxColumn Col0;
-        private DataGridViewTextBoxColumn Col1;
-        private DataGridViewTextBoxColumn Column2;
-        private DataGridViewTextBoxColumn Col2;
-        private DataGridViewTextBoxColumn Column1;
+        private DataGridViewTextBoxColumn Update_Time_Column;
+        private DataGridViewTextBoxColumn Fuel_Pressure_Column;
+        private DataGridViewTextBoxColumn Air_Pressure_Column;
+        private DataGridViewTextBoxColumn Fuel_Temperature_Column;
+        private DataGridViewTextBoxColumn Air_Temperature_Column;
+        private DataGridViewTextBoxColumn Value_To_Save_Column;
         private MenuStrip mainMenu;
         private ToolStripMenuItem fileToolStripMenuItem1;
         private ToolStripMenuItem MnuItemOpen;
@@ -103,12 +103,12 @@ namespace Pressure_Monitor
             splitContainer3 = new System.Windows.Forms.SplitContainer();
             Debug_Data_GroupBox = new System.Windows.Forms.GroupBox();
             Events_Grid = new System.Windows.Forms.DataGridView();
-            Col9 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            Col0 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            Col1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            Column2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            Col2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            Update_Time_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            Fuel_Pressure_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            Air_Pressure_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            Fuel_Temperature_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            Air_Temperature_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            Value_To_Save_Column = new System.Windows.Forms.DataGridViewTextBoxColumn();
             Fuel_Viewer = new Viewer.ViewerControl();
             mainMenu.SuspendLayout();
             statusStrip1.SuspendLayout();
@@ -404,12 +404,12 @@ namespace Pressure_Monitor
             this.Events_Grid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.Events_Grid.Columns.AddRange(new DataGridViewColumn[]
             {
-                this.Col9,
-                this.Col0,
-                this.Col1,
-                this.Column2,
-                this.Col2,
-                this.Column1
+                this.Update_Time_Column,
+                this.Fuel_Pressure_Column,
+                this.Air_Pressure_Column,
+                this.Fuel_Temperature_Column,
+                this.Air_Temperature_Column,
+                this.Value_To_Save_Column
             });
             DataGridViewCellStyle dataGridViewCellStyle3 = new DataGridViewCellStyle();
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
@@ -444,68 +444,68 @@ namespace Pressure_Monitor
             this.Events_Grid.TabStop = false; 
 
             // 
-            // Col9
+            // Update_Time_Column
             // 
-            this.Col9.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.Col9.HeaderText = "Update Time";
-            this.Col9.MinimumWidth = 50;
-            this.Col9.Name = "Col9";
-            this.Col9.ReadOnly = true;
-            this.Col9.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.Col9.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
-            this.Col9.ToolTipText = "The Event Update Time";
+            this.Update_Time_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Update_Time_Column.HeaderText = "Update Time";
+            this.Update_Time_Column.MinimumWidth = 50;
+            this.Update_Time_Column.Name = "Update_Time_Column";
+            this.Update_Time_Column.ReadOnly = true;
+            this.Update_Time_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Update_Time_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Update_Time_Column.ToolTipText = "The Event Update Time";
 
             // 
-            // Col0
+            // Fuel_Pressure_Column
             // 
-            this.Col0.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.Col0.HeaderText = "Fuel_Pressure";
-            this.Col0.MinimumWidth = 50;
-            this.Col0.Name = "Col0";
-            this.Col0.ReadOnly = true;
-            this.Col0.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.Col0.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Fuel_Pressure_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Fuel_Pressure_Column.HeaderText = "Fuel_Pressure";
+            this.Fuel_Pressure_Column.MinimumWidth = 50;
+            this.Fuel_Pressure_Column.Name = "Fuel_Pressure_Column";
+            this.Fuel_Pressure_Column.ReadOnly = true;
+            this.Fuel_Pressure_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Fuel_Pressure_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 
             // 
-            // Col1
+            // Air_Pressure_Column
             // 
-            this.Col1.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.Col1.HeaderText = "Air Pressure";
-            this.Col1.MinimumWidth = 50;
-            this.Col1.Name = "Col1";
-            this.Col1.ReadOnly = true;
-            this.Col1.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.Col1.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Air_Pressure_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Air_Pressure_Column.HeaderText = "Air Pressure";
+            this.Air_Pressure_Column.MinimumWidth = 50;
+            this.Air_Pressure_Column.Name = "Air_Pressure_Column";
+            this.Air_Pressure_Column.ReadOnly = true;
+            this.Air_Pressure_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Air_Pressure_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 
             // 
-            // Column2
+            // Fuel_Temperature_Column
             // 
-            this.Column2.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.Column2.HeaderText = "Fuel Temperature";
-            this.Column2.MinimumWidth = 50;
-            this.Column2.Name = "Column2";
-            this.Column2.ReadOnly = true;
-            this.Column2.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.Column2.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Fuel_Temperature_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Fuel_Temperature_Column.HeaderText = "Fuel Temperature";
+            this.Fuel_Temperature_Column.MinimumWidth = 50;
+            this.Fuel_Temperature_Column.Name = "Fuel_Temperature_Column";
+            this.Fuel_Temperature_Column.ReadOnly = true;
+            this.Fuel_Temperature_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Fuel_Temperature_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 
 
-            // Col2
+            // Air_Temperature_Column
             // 
-            this.Col2.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
-            this.Col2.HeaderText = "Air Temperature";
-            this.Col2.MinimumWidth = 50;
-            this.Col2.Name = "Col2";
-            this.Col2.ReadOnly = true;
-            this.Col2.Resizable = System.Windows.Forms.DataGridViewTriState.False;
-            this.Col2.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.Air_Temperature_Column.AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.Fill;
+            this.Air_Temperature_Column.HeaderText = "Air Temperature";
+            this.Air_Temperature_Column.MinimumWidth = 50;
+            this.Air_Temperature_Column.Name = "Air_Temperature_Column";
+            this.Air_Temperature_Column.ReadOnly = true;
+            this.Air_Temperature_Column.Resizable = System.Windows.Forms.DataGridViewTriState.False;
+            this.Air_Temperature_Column.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
 
             // 
-            // Column1
+            // Value_To_Save_Column
             // 
-            this.Column1.HeaderText = "Value_To_Save";
-            this.Column1.Name = "Column1";
-            this.Column1.ReadOnly = true;
-            this.Column1.Visible = false; 
+            this.Value_To_Save_Column.HeaderText = "Value_To_Save";
+            this.Value_To_Save_Column.Name = "Value_To_Save_Column";
+            this.Value_To_Save_Column.ReadOnly = true;
+            this.Value_To_Save_Column.Visible = false; 
 
             this.Fuel_Viewer.Air_Pressure_Data_Color = System.Drawing.Color.Black;
             this.Fuel_Viewer.BackColor = System.Drawing.Color.FromArgb(64, 64, 64);
