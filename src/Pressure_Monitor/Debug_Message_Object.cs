@@ -11,9 +11,7 @@ namespace Pressure_Monitor{
 		
 		public Debug_Message_Object()
 		{
-			DateTime tempvar;
-			tempvar = DateTime.Now;
-			Event_Time_Stamp = tempvar;
+			Event_Time_Stamp = DateTime.Now;
 			Fuel_Pressure = 0;
 			Air_Pressure = 0;
 			Fuel_Temp = 0;

@@ -195,7 +195,7 @@ namespace Pressure_Monitor
             Star_Link_Type_Combo.Size = new System.Drawing.Size(122, 22);
             Star_Link_Type_Combo.TabIndex = 81;
             Star_Link_Type_Combo.TabStop = false;
-            toolTip1.SetToolTip((Control)Star_Link_Type_Combo, "StarLink Type");
+            toolTip1.SetToolTip(Star_Link_Type_Combo, "StarLink Type");
             Star_Link_Type_Combo.Visible = false;
 
             Led_TX.Anchor = AnchorStyles.Top | AnchorStyles.Right;
@@ -204,7 +204,7 @@ namespace Pressure_Monitor
             Led_TX.Name = "Led_TX";
             Led_TX.Size = new System.Drawing.Size(23, 17);
             Led_TX.TabIndex = 33;
-            toolTip1.SetToolTip((Control)Led_TX, "TX Communication");
+            toolTip1.SetToolTip(Led_TX, "TX Communication");
 
             Led_RX.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             Led_RX.BackColor = System.Drawing.Color.Gray;
@@ -212,7 +212,7 @@ namespace Pressure_Monitor
             Led_RX.Name = "Led_RX";
             Led_RX.Size = new System.Drawing.Size(23, 17);
             Led_RX.TabIndex = 32;
-            toolTip1.SetToolTip((Control)Led_RX, "RX Communication");
+            toolTip1.SetToolTip(Led_RX, "RX Communication");
 
             Status_Label.AutoToolTip = true;
             Status_Label.BackColor = System.Drawing.Color.Transparent;
@@ -253,13 +253,13 @@ namespace Pressure_Monitor
             splitContainer1.Location = new System.Drawing.Point(0, 24);
             splitContainer1.Name = "splitContainer1";
             splitContainer1.Panel1.BackColor = System.Drawing.Color.FromArgb(64, 64, 64);
-            splitContainer1.Panel1.Controls.Add((Control)Star_Link_Type_Combo);
-            splitContainer1.Panel1.Controls.Add((Control)Do_Reset_Button);
-            splitContainer1.Panel1.Controls.Add((Control)Clear_Data_From_GUI_Button);
-            splitContainer1.Panel1.Controls.Add((Control)ConnectButton);
-            splitContainer1.Panel1.Controls.Add((Control)DisconnectButton);
-            splitContainer1.Panel1.Controls.Add((Control)ComComboBox);
-            splitContainer1.Panel2.Controls.Add((Control)tabControl1);
+            splitContainer1.Panel1.Controls.Add(Star_Link_Type_Combo);
+            splitContainer1.Panel1.Controls.Add(Do_Reset_Button);
+            splitContainer1.Panel1.Controls.Add(Clear_Data_From_GUI_Button);
+            splitContainer1.Panel1.Controls.Add(ConnectButton);
+            splitContainer1.Panel1.Controls.Add(DisconnectButton);
+            splitContainer1.Panel1.Controls.Add(ComComboBox);
+            splitContainer1.Panel2.Controls.Add(tabControl1);
             splitContainer1.Size = new System.Drawing.Size(1228, 726);
             splitContainer1.SplitterDistance = 131;
             splitContainer1.SplitterWidth = 2;
@@ -359,14 +359,14 @@ namespace Pressure_Monitor
             splitContainer3.Name = "splitContainer3";
             splitContainer3.Orientation = System.Windows.Forms.Orientation.Horizontal;
             splitContainer3.Panel1.BackColor = System.Drawing.Color.FromArgb(64, 64, 64);
-            splitContainer3.Panel1.Controls.Add((Control)Debug_Data_GroupBox);
-            splitContainer3.Panel2.Controls.Add((Control)Events_Grid);
+            splitContainer3.Panel1.Controls.Add(Debug_Data_GroupBox);
+            splitContainer3.Panel2.Controls.Add(Events_Grid);
             splitContainer3.Size = new System.Drawing.Size(1079, 691);
             splitContainer3.SplitterDistance = 538;
             splitContainer3.TabIndex = 87;
 
             Debug_Data_GroupBox.BackColor = System.Drawing.Color.FromArgb(64, 64, 64);
-            Debug_Data_GroupBox.Controls.Add((Control)Fuel_Viewer);
+            Debug_Data_GroupBox.Controls.Add(Fuel_Viewer);
             Debug_Data_GroupBox.Dock = System.Windows.Forms.DockStyle.Fill;
             Debug_Data_GroupBox.ForeColor = System.Drawing.Color.DeepSkyBlue;
             Debug_Data_GroupBox.Location = new System.Drawing.Point(0, 0);
@@ -712,21 +712,15 @@ namespace Pressure_Monitor
                         {
                             try
                             {
-                                DateTime Time_Stamp = Convert.ToDateTime(DateTime.Parse(Data_Arr[0]));
+                                Data_Object.Event_Time_Stamp = DateTime.Parse(Data_Arr[0]);
 
-                                Data_Object.Event_Time_Stamp = Time_Stamp;
+                                Data_Object.Air_Temp = (float)Convert.ToDecimal(Data_Arr[4]);
 
-                                decimal Air_Temp = Convert.ToDecimal(Data_Arr[4]);
-                                Data_Object.Air_Temp = (float)Air_Temp;
+                                Data_Object.Fuel_Temp = (float)Convert.ToDecimal(Data_Arr[3]);
 
-                                decimal Fuel_Temp = Convert.ToDecimal(Data_Arr[3]);
-                                Data_Object.Fuel_Temp = (float)Fuel_Temp;
+                                Data_Object.Air_Pressure = (float)Convert.ToDecimal(Data_Arr[2]);
 
-                                decimal Air_Pressure = Convert.ToDecimal(Data_Arr[2]);
-                                Data_Object.Air_Pressure = (float)Air_Pressure;
-
-                                decimal Fuel_Pressure = Convert.ToDecimal(Data_Arr[1]);
-                                Data_Object.Fuel_Pressure = (float)Fuel_Pressure;
+                                Data_Object.Fuel_Pressure = (float)Convert.ToDecimal(Data_Arr[1]);
 
                                 this.Add_New_Data_To_GUI(Data_Object, false);
 
@@ -1058,14 +1052,12 @@ namespace Pressure_Monitor
 
                 if (Globals.Led_Rx_Cnt != 0)
                 {
-                    Color SaveColor = Color.LimeGreen;
-                    Led_RX.BackColor = SaveColor;
+                    Led_RX.BackColor = Color.LimeGreen;
 
                 }
                 else
                 {
-                    Color FactoryColor = Color.Gray;
-                    Led_RX.BackColor = FactoryColor;
+                    Led_RX.BackColor = Color.Gray;
 
                 }
 
@@ -1078,14 +1070,12 @@ namespace Pressure_Monitor
 
                 if (Globals.Led_Tx_Cnt != 0)
                 {
-                    Color SaveColor = Color.Red;
-                    Led_TX.BackColor = SaveColor;
+                    Led_TX.BackColor = Color.Red;
 
                 }
                 else
                 {
-                    Color FactoryColor = Color.Gray;
-                    Led_TX.BackColor = FactoryColor;
+                    Led_TX.BackColor = Color.Gray;
 
                 }
             }
@@ -1293,7 +1283,7 @@ namespace Pressure_Monitor
 
         private String Get_Fixed_Port_Name(String Original_Port_Name)
         {
-            for (int i = ((int)(Original_Port_Name.Length)) - 1; i > 0; i--)
+            for (int i = Original_Port_Name.Length - 1; i > 0; i--)
             {
                 if ((Original_Port_Name[i] >= '0') && (Original_Port_Name[i] <= '9'))
                 {
@@ -1353,9 +1343,7 @@ namespace Pressure_Monitor
             {
                 try
                 {
-                    float Fix_Value = (float)((float)Convert.ToUInt32(Original_Value) / 100.0);
-
-                    return Fix_Value;
+                    return (float)((float)Convert.ToUInt32(Original_Value) / 100.0);
                 }
 
                 catch (Exception)
@@ -1372,9 +1360,7 @@ namespace Pressure_Monitor
             {
                 try
                 {
-                    float Fix_Value = (float)((float)Convert.ToInt32(Original_Value) / 100.0);
-
-                    return Fix_Value;
+                    return (float)((float)Convert.ToInt32(Original_Value) / 100.0);
                 }
 
                 catch (Exception)
