@@ -11,7 +11,7 @@ namespace Pressure_Monitor
 {
     public class Form1 : Form
     {
-        #region Windows_Form_Desifner
+        #region Windows_Form_Designer
         private Timer Communication_Timer;
 	    private TabControl tabControl1;
 
@@ -571,12 +571,11 @@ namespace Pressure_Monitor
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-        [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions()]
-        override protected void Dispose(bool A_0)
+        override protected void Dispose(bool disposing)
         {
             try
             {
-                if (A_0)
+                if (disposing)
                 {
                     if (components != null)
                     {
@@ -586,7 +585,7 @@ namespace Pressure_Monitor
             }
             finally
             {
-                base.Dispose(A_0);
+                base.Dispose(disposing);
             }
         }
 
